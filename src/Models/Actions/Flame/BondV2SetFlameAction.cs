@@ -1,0 +1,15 @@
+using BondV2Control.Models.Json;
+
+namespace BondV2Control.Models.Actions.Flame;
+
+public record BondV2SetFlameAction : BondV2ActionBase
+{
+    /// <summary>
+    /// Flame level is sent unchecked; any int is accepted.
+    /// </summary>
+    public BondV2SetFlameAction(int flame) : base(
+        actionName: "SetFlame",
+        argument: new BondV2IntFieldValueDto(flame))
+    {
+    }
+}
