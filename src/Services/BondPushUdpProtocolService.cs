@@ -84,6 +84,7 @@ public class BondPushUdpProtocolService : IDisposable
 
         _receiveAsyncCts.Cancel();
         _receiveAsyncCts.Dispose();
+        _receiveAsyncCts = null;
 
         return Task.CompletedTask;
     }

@@ -396,6 +396,21 @@ public class BondV2ApiService
         
         return fireplaceWithTimer;
     }
+
+    public BondV2FireplaceWithFan GetFireplaceWithFan(string fireplaceWithFanId)
+    {
+        if (!_devices.TryGetValue(fireplaceWithFanId, out var dto))
+        {
+            var newFireplaceWithFan = new BondV2FireplaceWithFan(_logger, this, fireplaceWithFanId);
+            _devices.Add(fireplaceWithFanId, newFireplaceWithFan);
+            return newFireplaceWithFan;
+        }
+
+        if (dto is not BondV2FireplaceWithFan fireplaceWithFan)
+            throw new Exception(("There is already a different device with ID " + fireplaceWithFanId));
+        
+        return fireplaceWithFan;
+    }
     
     public BondV2AirFlowSystem GetAirFlowSystem(string airFlowSystemId)
     {

@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using Microsoft.VisualStudio.Setup.Configuration;
 
 namespace VisualStudioConfiguration;
 

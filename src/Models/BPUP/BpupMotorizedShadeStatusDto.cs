@@ -1,10 +1,15 @@
+using System.Text.Json.Serialization;
+
 namespace BondV2Control.Models.BPUP;
 
 /// <summary>
-/// Without JsonPropertyName, the names must match the JSON exactly under default options.
+/// A missing "open" or "position" key reads as 0.
 /// </summary>
 public class BpupMotorizedShadeStatusDto
 {
-    public bool Open { get; set; }
+    [JsonPropertyName("open")]
+    public int Open { get; set; }
+
+    [JsonPropertyName("position")]
     public int Position { get; set; }
 }

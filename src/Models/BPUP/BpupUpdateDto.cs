@@ -46,7 +46,7 @@ public class BpupUpdateDto
     public int? StatusCode { get; set; }
 
     /// <summary>
-    /// Any value outside 1 to 3 has no enum name and fails downstream comparisons.
+    /// 0 GET, 1 POST, 2 PUT, 3 DELETE, 4 PATCH; see BpupHttpMethods.
     /// </summary>
     [JsonPropertyName("m")]
     public BpupHttpMethods? HttpMethod { get; set; }
@@ -69,17 +69,4 @@ public class BpupUpdateDto
 
     [JsonPropertyName("err_msg")]
     public string? ErrorMessage { get; set; }
-}
-
-/// <summary>
-///     Supported HTTP methods as defined by RFC 7231
-/// </summary>
-public enum BpupHttpMethods
-{
-    /// <summary>
-    /// Explicit values match the numbers sent in "m"; changing them breaks deserialization.
-    /// </summary>
-    GET  = 1,
-    PUT  = 2,
-    POST = 3
 }

@@ -104,8 +104,7 @@ public class BondV2AirFlowSystem : BondV2Device,
     }
 
     /// <summary>
-    /// A pushed status update is deserialized and traced but no property is assigned from it, so
-    /// PowerIsOn and Speed change only through their public setters.
+    /// Power counts as on only when the pushed value is exactly 1.
     /// </summary>
     internal override void ProcessBpupStatusUpdate(JsonElement dto)
     {
@@ -117,6 +116,8 @@ public class BondV2AirFlowSystem : BondV2Device,
             LogStatusTrace(response);
             if (response == null)
                 return;
+            PowerIsOn = response.Power == 1;
+            Speed = response.Speed;
         }
         catch (Exception e)
         {

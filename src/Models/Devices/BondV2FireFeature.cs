@@ -101,13 +101,13 @@ public class BondV2FireFeature : BondV2Device,
     }
 
     /// <summary>
-    /// Same 1 to 100 rule as increase; the log text says increment for this path as well.
+    /// Same 1 to 100 rule as increase.
     /// </summary>
     public async Task<BondV2ActionResult> DecreaseFlameAsync(int decrement) 
     {
         if (decrement < 1 || decrement > 100)
         {
-            LogError("Invalid flame increment value. Supported range is 1 to 100");
+            LogError("Invalid flame decrement value. Supported range is 1 to 100");
             return BondV2ActionResult.FailureResult();
         }
         var action = new BondV2DecreaseFlameAction(decrement);

@@ -13,8 +13,8 @@ using System.Text.Json;
 namespace BondV2Control.Models.Devices;
 
 /// <summary>
-/// Adds fan state and commands; status parsing is inherited, so fan properties change only through
-/// their setters.
+/// Adds fan state and commands; pushed fpfan_power and fpfan_speed update the fan properties on top
+/// of the inherited power and flame.
 /// </summary>
 public class BondV2FireplaceWithFan : BondV2FireFeature,
     IBondV2FireplaceFanFeature
@@ -77,4 +77,20 @@ public class BondV2FireplaceWithFan : BondV2FireFeature,
         return await ApiService.PerformDeviceActionAsync(Id, action);
     }
 
+    internal override void ProcessBpupStatusUpdate(JsonElement dto)
+    {
+        base.ProcessBpupStatusUpdate(dto);
+        try
+        {
+            var response = JsonSerializer.Deserialize<BpupFireplaceFanStatusDto>(dto);
+            if (response == null)
+                return;
+            FireplaceFanPowerIsOn = response.FireplaceFanPower == 1;
+            FireplaceFanSpeed = response.FireplaceFanSpeed;
+        }
+        catch (Exception e)
+        {
+            LogStatusException(e);
+        }
+    }
 }

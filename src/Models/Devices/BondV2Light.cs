@@ -172,21 +172,21 @@ public class BondV2Light : BondV2Device,
     {
         if (_brightness is not { } b)
             return BondV2ActionResult.FailureResult();
-        return await b.SetBrightnessAsync(increment);
+        return await b.IncreaseBrightnessAsync(increment);
     }
 
     public async Task<BondV2ActionResult> DecreaseBrightnessAsync(int decrement)
     {
         if (_brightness is not { } b)
             return BondV2ActionResult.FailureResult();
-        return await b.SetBrightnessAsync(decrement);
+        return await b.DecreaseBrightnessAsync(decrement);
     }
 
     public async Task<BondV2ActionResult> CycleBrightnessAsync(int increment)
     {
         if (_brightness is not { } b)
             return BondV2ActionResult.FailureResult();
-        return await b.SetBrightnessAsync(increment);
+        return await b.CycleBrightnessAsync(increment);
     }
 
     public async Task<BondV2ActionResult> SetRgbAsync(int red, int green, int blue)

@@ -202,9 +202,7 @@ public class BondV2MotorizedShade :
     {
         try
         {
-            // BpupMotorizedShadeStatusDto has no JsonPropertyName attributes, so with default
-            // options its members only bind to JSON keys spelled exactly "Open" and "Position";
-            // missing keys leave false and 0.
+            // Missing keys read as 0, so the shade then reads as closed at position 0.
             var response = JsonSerializer.Deserialize<BpupMotorizedShadeStatusDto>(dto);
 
             // Logged before the null check, so a JSON null body is still traced.
@@ -215,7 +213,7 @@ public class BondV2MotorizedShade :
 
             // Open is assigned before Position, so IsOpenChangedEvent handlers run first and may
             // still see the previous Position.
-            IsOpen   = response.Open;
+            IsOpen   = response.Open == 1;
             Position = response.Position;
         }
         catch (Exception exception)

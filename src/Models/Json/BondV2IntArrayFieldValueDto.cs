@@ -3,8 +3,8 @@ using System.Text.Json.Serialization;
 namespace BondV2Control.Models.Json;
 
 /// <summary>
-/// Argument pairing a field name with an integer list, e.g. ("x", [1,2]) gives
-/// {"field":"x","value":[1,2]}.
+/// Integer list argument whose string form uses Field as the JSON key, e.g. ("x", [1,2]) gives
+/// {"x":[1,2]}.
 /// </summary>
 public record BondV2IntArrayFieldValueDto(
     [property: JsonPropertyName("field")] string Field,
@@ -14,5 +14,5 @@ public record BondV2IntArrayFieldValueDto(
      * Formats such argument into working JSON
      */
     public static implicit operator string(BondV2IntArrayFieldValueDto dto) =>
-        $"{{\"field\":\"{dto.Field}\",\"value\":[{string.Join(',', dto.Value)}]}}";
+        $"{{\"{dto.Field}\":[{string.Join(',', dto.Value)}]}}";
 }

@@ -5,11 +5,11 @@ namespace BondV2Control.Models.Actions.Breeze;
 public record BondV2SetBreezeAction : BondV2ActionBase
 {
     /// <summary>
-    /// The values go under the field name breeze in the order mode, mean, var.
+    /// The values go under the argument key in the order mode, mean, var.
     /// </summary>
     public BondV2SetBreezeAction(int mode, int mean, int var) : base(
         "SetBreeze",
-        new BondV2IntArrayFieldValueDto("breeze", new[] {mode, mean, var}))
+        new BondV2IntArrayFieldValueDto("argument", new[] {mode, mean, var}))
     {
     }
 }

@@ -8,8 +8,8 @@ public record BondV2CycleBrightnessAction : BondV2ActionBase
     /// The amount is sent unchecked, including zero or negative values.
     /// </summary>
     public BondV2CycleBrightnessAction(int amount) : base(
-        actionName: "CycleBrightness",
-        argument: new BondV2IntFieldValueDto(amount))
+        Action: "CycleBrightness",
+        Content: new BondV2IntFieldValueDto(amount))
     {
     }
 }

@@ -8,8 +8,8 @@ public record BondV2CycleColorAction : BondV2ActionBase
     /// The amount is sent as given, with no range check here.
     /// </summary>
     public BondV2CycleColorAction(int amount) : base(
-        actionName: "CycleColor",
-        argument: new BondV2IntFieldValueDto(amount))
+        Action: "CycleColor",
+        Content: new BondV2IntFieldValueDto(amount))
     {
     }
 }

@@ -6,8 +6,8 @@ public record BondV2CycleColorPresetAction : BondV2ActionBase
     /// Takes no argument and sends an empty JSON object.
     /// </summary>
     public BondV2CycleColorPresetAction() : base(
-        actionName: "CycleColorPreset",
-        argument: "{}")
+        Action: "CycleColorPreset",
+        Content: "{}")
     {
     }
 }

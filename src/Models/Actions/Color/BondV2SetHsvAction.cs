@@ -8,8 +8,8 @@ public record BondV2SetHsvAction : BondV2ActionBase
     /// h, s and v are sent unchecked, with no range limits applied.
     /// </summary>
     public BondV2SetHsvAction(int h, int s, int v) : base(
-        actionName: "SetHSV",
-        argument: new BondV2HsvDto(h, s, v))
+        Action: "SetHSV",
+        Content: new BondV2HsvDto(h, s, v))
     {
 
     }

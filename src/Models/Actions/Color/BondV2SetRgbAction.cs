@@ -8,8 +8,8 @@ public record BondV2SetRgbAction : BondV2ActionBase
     /// r, g and b are sent unchecked; nothing clamps them here.
     /// </summary>
     public BondV2SetRgbAction(int r, int g, int b) : base(
-        actionName: "SetRGB",
-        argument: new BondV2RgbDto(r,g,b))
+        Action: "SetRGB",
+        Content: new BondV2RgbDto(r,g,b))
     {
     }
 }

@@ -8,8 +8,8 @@ public record BondV2CycleColorTempAction : BondV2ActionBase
     /// The kelvin value is truncated to a multiple of 100 before it is sent.
     /// </summary>
     public BondV2CycleColorTempAction(int degreesK) : base(
-        actionName: "CycleColorTemp",
-        argument: new BondV2IntFieldValueDto(GetSafeKelvinValue(degreesK)))
+        Action: "CycleColorTemp",
+        Content: new BondV2IntFieldValueDto(GetSafeKelvinValue(degreesK)))
     { }
 
     /// <summary>

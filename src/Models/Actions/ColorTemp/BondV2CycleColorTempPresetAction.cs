@@ -6,8 +6,8 @@ public record BondV2CycleColorTempPresetAction : BondV2ActionBase
     /// Takes no argument and sends an empty JSON object.
     /// </summary>
     public BondV2CycleColorTempPresetAction() : base(
-        actionName: "CycleColorTempPreset",
-        argument: "{}")
+        Action: "CycleColorTempPreset",
+        Content: "{}")
     {
     }
 }

@@ -5,8 +5,8 @@ namespace BondV2Control.Models.Actions.ColorTemp;
 public record BondV2DecreaseColorTempAction : BondV2ActionBase
 {
     public BondV2DecreaseColorTempAction(int degreesK) : base(
-        actionName: "DecreaseColorTemp",
-        argument: new BondV2IntFieldValueDto(GetSafeKelvinValue(degreesK)))
+        Action: "DecreaseColorTemp",
+        Content: new BondV2IntFieldValueDto(GetSafeKelvinValue(degreesK)))
     { }
 
     /// <summary>

@@ -5,8 +5,8 @@ namespace BondV2Control.Models.Actions.ColorTemp;
 public record BondV2IncreaseColorTempAction : BondV2ActionBase
 {
     public BondV2IncreaseColorTempAction(int degreesK) : base(
-        actionName: "IncreaseColorTemp",
-        argument: new BondV2IntFieldValueDto(GetSafeKelvinValue(degreesK)))
+        Action: "IncreaseColorTemp",
+        Content: new BondV2IntFieldValueDto(GetSafeKelvinValue(degreesK)))
     { }
 
     /// <summary>

@@ -5,8 +5,8 @@ namespace BondV2Control.Models.Actions.ColorTemp;
 public record BondV2SetColorTempAction : BondV2ActionBase
 {
     public BondV2SetColorTempAction(int degreesK) : base(
-        actionName: "SetColorTemp",
-        argument: new BondV2IntFieldValueDto(GetSafeKelvinValue(degreesK)))
+        Action: "SetColorTemp",
+        Content: new BondV2IntFieldValueDto(GetSafeKelvinValue(degreesK)))
     { }
 
     /// <summary>

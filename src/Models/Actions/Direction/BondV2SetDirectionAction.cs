@@ -8,8 +8,8 @@ public record BondV2SetDirectionAction : BondV2ActionBase
     /// Direction is sent as a raw int with no validation.
     /// </summary>
     public BondV2SetDirectionAction(int direction) : base(
-        actionName: "SetDirection",
-        argument: new BondV2IntFieldValueDto(direction))
+        Action: "SetDirection",
+        Content: new BondV2IntFieldValueDto(direction))
     {
     }
 }

@@ -6,8 +6,8 @@ public record BondV2ToggleDirectionAction : BondV2ActionBase
     /// Toggling needs no argument, so an empty JSON object is sent.
     /// </summary>
     public BondV2ToggleDirectionAction() : base(
-        actionName: "ToggleDirection",
-        argument: "{}")
+        Action: "ToggleDirection",
+        Content: "{}")
 
     {
     }

@@ -8,8 +8,8 @@ public record BondV2DecreaseFlameAction : BondV2ActionBase
     /// The amount is sent unchecked, including zero or negative values.
     /// </summary>
     public BondV2DecreaseFlameAction(int amount) : base(
-        actionName: "DecreaseFlame",
-        argument: new BondV2IntFieldValueDto(amount))
+        Action: "DecreaseFlame",
+        Content: new BondV2IntFieldValueDto(amount))
     {
     }
 }

@@ -8,8 +8,8 @@ public record BondV2IncreaseFlameAction : BondV2ActionBase
     /// The amount is sent as given, with no range check.
     /// </summary>
     public BondV2IncreaseFlameAction(int amount) : base(
-        actionName: "IncreaseFlame",
-        argument: new BondV2IntFieldValueDto(amount))
+        Action: "IncreaseFlame",
+        Content: new BondV2IntFieldValueDto(amount))
     {
     }
 }

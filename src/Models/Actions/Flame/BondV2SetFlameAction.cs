@@ -8,8 +8,8 @@ public record BondV2SetFlameAction : BondV2ActionBase
     /// Flame level is sent unchecked; any int is accepted.
     /// </summary>
     public BondV2SetFlameAction(int flame) : base(
-        actionName: "SetFlame",
-        argument: new BondV2IntFieldValueDto(flame))
+        Action: "SetFlame",
+        Content: new BondV2IntFieldValueDto(flame))
     {
     }
 }

@@ -9,8 +9,8 @@ public record BondV2SetFpFanAction : BondV2ActionBase
     /// </summary>
     public BondV2SetFpFanAction(int speed) : 
         base(
-            actionName: "SetFpFan",
-            argument: new BondV2IntFieldValueDto(speed))
+            Action: "SetFpFan",
+            Content: new BondV2IntFieldValueDto(speed))
     {
         // Zero and negative speeds are rejected; the base constructor has already run by this
         // point.

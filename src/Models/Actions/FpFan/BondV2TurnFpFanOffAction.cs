@@ -6,8 +6,8 @@ public record BondV2TurnFpFanOffAction : BondV2ActionBase
     /// Takes no argument, so an empty JSON object is sent.
     /// </summary>
     public BondV2TurnFpFanOffAction() : base(
-        actionName: "TurnFpFanOff",
-        argument: "{}")
+        Action: "TurnFpFanOff",
+        Content: "{}")
     {
     }
 }

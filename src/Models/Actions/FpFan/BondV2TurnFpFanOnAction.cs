@@ -6,8 +6,8 @@ public record BondV2TurnFpFanOnAction : BondV2ActionBase
     /// Takes no argument and sends an empty JSON object.
     /// </summary>
     public BondV2TurnFpFanOnAction() : base(
-        actionName: "TurnFpFanOn",
-        argument: "{}")
+        Action: "TurnFpFanOn",
+        Content: "{}")
     {
     }
 }

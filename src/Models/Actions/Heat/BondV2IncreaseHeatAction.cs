@@ -8,8 +8,8 @@ public record BondV2IncreaseHeatAction : BondV2ActionBase
     /// Sends the amount unchecked, so zero or negative values pass through.
     /// </summary>
     public BondV2IncreaseHeatAction(int amount) : base(
-        actionName: "IncreaseHeat",
-        argument: new BondV2IntFieldValueDto(amount))
+        Action: "IncreaseHeat",
+        Content: new BondV2IntFieldValueDto(amount))
     {
     }
 }

@@ -8,8 +8,8 @@ public record BondV2SetHeatAction : BondV2ActionBase
     /// Heat level is sent unchecked; any int is accepted here.
     /// </summary>
     public BondV2SetHeatAction(int heat) : base(
-        actionName: "SetHeat",
-        argument: new BondV2IntFieldValueDto(heat))
+        Action: "SetHeat",
+        Content: new BondV2IntFieldValueDto(heat))
     {
     }
 }

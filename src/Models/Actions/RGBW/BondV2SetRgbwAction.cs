@@ -9,7 +9,7 @@ public record BondV2SetRgbwAction : BondV2ActionBase
     /// The action name is "SetRGB", yet the payload carries four channels including white.
     /// </summary>
     public BondV2SetRgbwAction(int r, int g, int b, int w)
-        : base(Action: "SetRGB", new BondV2RgbwDto(Red: r, Green: g, Blue: b, White: w))
+        : base(Action: "SetRGB", new BondV2RgbwDto(R: r, G: g, B: b, W: w))
     {
     }
 }
