@@ -528,7 +528,7 @@ public class BondV2ApiService
         // find the device if its on this shard
         if (!_devices.TryGetValue(match.Groups[1].Value, out var shadeDevice))
         {
-            _logger.LogDebug("No device found for id={foo}", dto.BondId);
+            _logger.LogDebug("No device found for id={foo}", match.Groups[1].Value);
             return;
         }
 
