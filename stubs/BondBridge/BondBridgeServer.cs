@@ -13,11 +13,15 @@ public sealed class BondBridgeServer : IDisposable
 {
     public const int UdpPort = 30007;
 
-    // Turn<X>On / Turn<X>Off / Toggle<X> switch these state variables.
-    private static readonly Dictionary<string, string> Switches = new()
-    {
-        ["Light"] = "light", ["UpLight"] = "up_light", ["DownLight"] = "down_light", ["FpFan"] = "fpfan_power",
-    };
+    // The on, off and toggle actions of each switched state variable.
+    private static readonly (string On, string Off, string Toggle, string Key)[] Switches =
+    [
+        ("TurnOn", "TurnOff", "TogglePower", "power"), ("Open", "Close", "ToggleOpen", "open"),
+        ("TurnLightOn", "TurnLightOff", "ToggleLight", "light"),
+        ("TurnUpLightOn", "TurnUpLightOff", "ToggleUpLight", "up_light"),
+        ("TurnDownLightOn", "TurnDownLightOff", "ToggleDownLight", "down_light"),
+        ("TurnFpFanOn", "TurnFpFanOff", "ToggleFpFan", "fpfan_power"),
+    ];
 
     // Set<X>(n) / Increase<X>(n) / Decrease<X>(n) change these state variables.
     private static readonly Dictionary<string, string> Levels = new()
@@ -151,7 +155,8 @@ public sealed class BondBridgeServer : IDisposable
             case ("PUT", ["groups", var id, "actions", var action]) when _config["groups"]![id] is JsonObject group:
                 foreach (var member in group["devices"]!.AsArray().Select(m => (string)m!))
                 {
-                    if (devices[member] is JsonObject device && Lists(device, action))
+                    // A member that does not list the action is left as it is.
+                    if (devices[member] is JsonObject device)
                         Apply(member, device, action, body);
                 }
                 return (204, null);
@@ -160,12 +165,9 @@ public sealed class BondBridgeServer : IDisposable
         }
     }
 
-    private static bool Lists(JsonObject device, string action) =>
-        device["actions"]!.AsArray().Any(a => (string?)a == action);
-
     private int Apply(string id, JsonObject device, string action, JsonObject? body)
     {
-        if (!Lists(device, action))
+        if (!device["actions"]!.AsArray().Any(a => (string?)a == action))
             return 400;
         var state = device["state"]!.AsObject();
         if (!Change(state, action, body))
@@ -192,12 +194,6 @@ public sealed class BondBridgeServer : IDisposable
 
         switch (action)
         {
-            case "TurnOn" or "TurnOff" or "TogglePower":
-                state["power"] = action == "TurnOn" || (action == "TogglePower" && Get("power") != 1) ? 1 : 0;
-                return true;
-            case "Open" or "Close" or "ToggleOpen":
-                state["open"] = action == "Open" || (action == "ToggleOpen" && Get("open") != 1) ? 1 : 0;
-                return true;
             case "ToggleDirection":
                 state["direction"] = -Get("direction");
                 return true;
@@ -218,11 +214,11 @@ public sealed class BondBridgeServer : IDisposable
         }
         if (Settings.TryGetValue(action, out var setting))
             return Set(setting, n => n);
-        foreach (var (name, key) in Switches)
+        foreach (var (on, off, toggle, key) in Switches)
         {
-            if (action == $"Turn{name}On" || action == $"Turn{name}Off" || action == $"Toggle{name}")
+            if (action == on || action == off || action == toggle)
             {
-                state[key] = action == $"Turn{name}On" || (action == $"Toggle{name}" && Get(key) != 1) ? 1 : 0;
+                state[key] = action == on || (action == toggle && Get(key) != 1) ? 1 : 0;
                 return true;
             }
         }
