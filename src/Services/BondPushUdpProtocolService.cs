@@ -49,23 +49,24 @@ public class BondPushUdpProtocolService : IDisposable
             _receiveAsyncCts.Dispose();
         }
         _receiveAsyncCts = new CancellationTokenSource();
+        var token = _receiveAsyncCts.Token;
 
         // The receive loop runs on the thread pool. StartAsync returns once the first keep-alive
         // is sent and does not wait for any reply.
-        _ = Task.Run(() => ReceiveLoopAsync(_receiveAsyncCts.Token));
+        _ = Task.Run(() => ReceiveLoopAsync(token));
 
         // Send some keep-alive datagrams
         await SendKeepAliveAsync();
 
         _ = Task.Run(async () =>
         {
-            while (!_receiveAsyncCts.Token.IsCancellationRequested)
+            while (!token.IsCancellationRequested)
             {
                 try
                 {
                     // The delay observes the token, so stopping ends the wait at once; the
                     // TaskCanceledException is swallowed and the loop condition then exits.
-                    await Task.Delay(KeepAliveDelayMs, _receiveAsyncCts.Token);
+                    await Task.Delay(KeepAliveDelayMs, token);
                     await SendKeepAliveAsync();
                 }
                 catch (TaskCanceledException) { }
@@ -74,7 +75,7 @@ public class BondPushUdpProtocolService : IDisposable
                     _logger.LogError(e, "Error waiting to send KeepAlive packet");
                 }
             }
-        }, _receiveAsyncCts.Token);
+        }, token);
     }
 
     public Task StopAsync()

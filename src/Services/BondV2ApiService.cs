@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Net.Http;
 using System.Net.Http.Json;
 using System.Text;
@@ -27,10 +28,10 @@ public class BondV2ApiService
     private readonly BondPushUdpProtocolService _bondPushUdpProtocolService;
     private readonly IJsonService _jsonService = new BondJsonService();
     /// <summary>
-    /// Registries keyed by id. They are plain dictionaries with no locking, so Get*, AddGroup and
-    /// BPUP routing must not run concurrently.
+    /// Registries keyed by id. The device registry is concurrent, as BPUP routing reads it on the
+    /// receive thread while Get* adds to it; the group registry is not read there.
     /// </summary>
-    private readonly Dictionary<string, BondV2Device> _devices = new();
+    private readonly ConcurrentDictionary<string, BondV2Device> _devices = new();
     private readonly Dictionary<string, BondV2Group> _groups = new();
 
     private readonly string _urlBase;
@@ -97,14 +98,14 @@ public class BondV2ApiService
 
             try
             {
-                var request = new HttpRequestMessage(httpMethod, url);
+                using var request = new HttpRequestMessage(httpMethod, url);
                 if (!string.IsNullOrEmpty(token))
                     request.Headers.Add("BOND-Token", _token);
                 if (!string.IsNullOrEmpty(content))
                     request.Content = new StringContent(content, Encoding.UTF8, "application/json");
 
                 // this is a timeout which is a different thing than cancellation..
-                var cts = new CancellationTokenSource(HttpRequestTimeoutMs);
+                using var cts = new CancellationTokenSource(HttpRequestTimeoutMs);
 
                 // Each attempt has its own 7 s timeout. A timeout surfaces as an exception, is
                 // logged, and counts as a failed attempt.
@@ -115,6 +116,7 @@ public class BondV2ApiService
                 if (!response.IsSuccessStatusCode)
                 {
                     _logger.LogError("HTTP Error Status={code} Reason='{data}'", response.StatusCode, response.ReasonPhrase);
+                    response.Dispose();
                     continue;
                 }
 
@@ -322,7 +324,7 @@ public class BondV2ApiService
         if (!_devices.TryGetValue(lightFixtureId, out var dto))
         {
             var newLight = new BondV2Light(_logger, this, lightFixtureId, hasBrightnessFeature, hasColorFeature, hasColorTempFeature);
-            _devices.Add(lightFixtureId, newLight);
+            _devices.TryAdd(lightFixtureId, newLight);
             return newLight;
         }
 
@@ -342,7 +344,7 @@ public class BondV2ApiService
         if (!_devices.TryGetValue(ceilingFanId, out var dto))
         {
             var newCeilingFan = new BondV2CeilingFan(_logger, this, ceilingFanId);
-            _devices.Add(ceilingFanId, newCeilingFan);
+            _devices.TryAdd(ceilingFanId, newCeilingFan);
             return newCeilingFan;
         }
 
@@ -357,7 +359,7 @@ public class BondV2ApiService
         if (!_devices.TryGetValue(motorizedShadeId, out var dto))
         {
             var newMotorizedShade = new BondV2MotorizedShade(_logger, this, motorizedShadeId);
-            _devices.Add(motorizedShadeId, newMotorizedShade);
+            _devices.TryAdd(motorizedShadeId, newMotorizedShade);
             return newMotorizedShade;
         }
 
@@ -372,7 +374,7 @@ public class BondV2ApiService
         if (!_devices.TryGetValue(fireFeatureId, out var dto))
         {
             var newFireFeature = new BondV2FireFeature(_logger, this, fireFeatureId);
-            _devices.Add(fireFeatureId, newFireFeature);
+            _devices.TryAdd(fireFeatureId, newFireFeature);
             return newFireFeature;
         }
 
@@ -387,7 +389,7 @@ public class BondV2ApiService
         if (!_devices.TryGetValue(fireplaceWithTimerId, out var dto))
         {
             var newFireplaceWithTimer = new BondV2FireplaceWithTimer(_logger, this, fireplaceWithTimerId);
-            _devices.Add(fireplaceWithTimerId, newFireplaceWithTimer);
+            _devices.TryAdd(fireplaceWithTimerId, newFireplaceWithTimer);
             return newFireplaceWithTimer;
         }
 
@@ -402,7 +404,7 @@ public class BondV2ApiService
         if (!_devices.TryGetValue(fireplaceWithFanId, out var dto))
         {
             var newFireplaceWithFan = new BondV2FireplaceWithFan(_logger, this, fireplaceWithFanId);
-            _devices.Add(fireplaceWithFanId, newFireplaceWithFan);
+            _devices.TryAdd(fireplaceWithFanId, newFireplaceWithFan);
             return newFireplaceWithFan;
         }
 
@@ -417,7 +419,7 @@ public class BondV2ApiService
         if (!_devices.TryGetValue(airFlowSystemId, out var dto))
         {
             var newAirFlowSystem = new BondV2AirFlowSystem(_logger, this, airFlowSystemId);
-            _devices.Add(airFlowSystemId, newAirFlowSystem);
+            _devices.TryAdd(airFlowSystemId, newAirFlowSystem);
             return newAirFlowSystem;
         }
 
@@ -432,7 +434,7 @@ public class BondV2ApiService
         if (!_devices.TryGetValue(relayId, out var dto))
         {
             var newRelay = new BondV2Relay(_logger, this, relayId);
-            _devices.Add(relayId, newRelay);
+            _devices.TryAdd(relayId, newRelay);
             return newRelay;
         }
 

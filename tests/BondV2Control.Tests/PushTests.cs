@@ -10,17 +10,19 @@ namespace BondV2Control.Tests;
 public class PushTests() : BridgeTestBase("127.0.0.11")
 {
     [Fact]
-    public async Task StartAsync_sends_the_keep_alive_and_raises_the_bridge_reply()
+    public async Task StartAsync_sends_the_keep_alive_and_raises_the_bridge_reply_also_after_a_stop()
     {
         using var push = new BondPushUdpProtocolService(new ListLogger<BondPushUdpProtocolService>(),
             new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)), new BondPushUdpProtocolServiceOptions { IpAddress = BridgeIp });
-        var raw = Events<string>(h => push.OnRawMessage += h, 1);
+        var raw = Events<string>(h => push.OnRawMessage += h, 2);
         var update = Events<BpupUpdateDto>(h => push.OnUpdateReceived += h, 1);
 
         await push.StartAsync();
-
-        Assert.Equal(new[] { "{\"B\":\"ZZBL00001\"}" }, await raw);
         Assert.Equal("ZZBL00001", (await update)[0].BondId);
+        await push.StopAsync();
+        await push.StartAsync();
+
+        Assert.Equal(new[] { "{\"B\":\"ZZBL00001\"}", "{\"B\":\"ZZBL00001\"}" }, await raw);
     }
 
     [Fact]
