@@ -115,7 +115,7 @@ public class BondV2ApiService
                 // response, only null after the last try.
                 if (!response.IsSuccessStatusCode)
                 {
-                    _logger.LogError("HTTP Error Status={code} Reason='{data}'", response.StatusCode, response.ReasonPhrase);
+                    _logger.LogError("HTTP Error Status={code} Reason='{reason}'", response.StatusCode, response.ReasonPhrase);
                     response.Dispose();
                     continue;
                 }
@@ -130,7 +130,7 @@ public class BondV2ApiService
         }
 
         // Null means every GET attempt failed, or a non-GET failed once.
-        _logger.LogError("All {method} request retries failed to endpoint {foo}", httpMethod, urlRelativePath);
+        _logger.LogError("All {method} request retries failed to endpoint {path}", httpMethod, urlRelativePath);
         return null;
     }
 
@@ -321,7 +321,7 @@ public class BondV2ApiService
     /// </summary>
     public BondV2Light GetLight(string lightFixtureId, bool hasBrightnessFeature = false, bool hasColorFeature = false, bool hasColorTempFeature = false)
     {
-        if (!_devices.TryGetValue(lightFixtureId, out var dto))
+        if (!_devices.TryGetValue(lightFixtureId, out var device))
         {
             var newLight = new BondV2Light(_logger, this, lightFixtureId, hasBrightnessFeature, hasColorFeature, hasColorTempFeature);
             _devices.TryAdd(lightFixtureId, newLight);
@@ -330,7 +330,7 @@ public class BondV2ApiService
 
         // Ids are shared across all device kinds, so asking for an id already registered as
         // another type throws.
-        if (dto is not BondV2Light light)
+        if (device is not BondV2Light light)
             throw new Exception(("There is already a different device with ID " + lightFixtureId));
 
         return light;
@@ -341,14 +341,14 @@ public class BondV2ApiService
     /// </summary>
     public BondV2CeilingFan GetCeilingFan(string ceilingFanId)
     {
-        if (!_devices.TryGetValue(ceilingFanId, out var dto))
+        if (!_devices.TryGetValue(ceilingFanId, out var device))
         {
             var newCeilingFan = new BondV2CeilingFan(_logger, this, ceilingFanId);
             _devices.TryAdd(ceilingFanId, newCeilingFan);
             return newCeilingFan;
         }
 
-        if (dto is not BondV2CeilingFan ceilingFan)
+        if (device is not BondV2CeilingFan ceilingFan)
             throw new Exception(("There is already a different device with ID " + ceilingFanId));
         
         return ceilingFan;
@@ -356,14 +356,14 @@ public class BondV2ApiService
     
     public BondV2MotorizedShade GetMotorizedShade(string motorizedShadeId)
     {
-        if (!_devices.TryGetValue(motorizedShadeId, out var dto))
+        if (!_devices.TryGetValue(motorizedShadeId, out var device))
         {
             var newMotorizedShade = new BondV2MotorizedShade(_logger, this, motorizedShadeId);
             _devices.TryAdd(motorizedShadeId, newMotorizedShade);
             return newMotorizedShade;
         }
 
-        if (dto is not BondV2MotorizedShade motorizedShade)
+        if (device is not BondV2MotorizedShade motorizedShade)
             throw new Exception(("There is already a different device with ID " + motorizedShadeId));
 
         return motorizedShade;
@@ -371,14 +371,14 @@ public class BondV2ApiService
     
     public BondV2FireFeature GetFireFeature(string fireFeatureId)
     {
-        if (!_devices.TryGetValue(fireFeatureId, out var dto))
+        if (!_devices.TryGetValue(fireFeatureId, out var device))
         {
             var newFireFeature = new BondV2FireFeature(_logger, this, fireFeatureId);
             _devices.TryAdd(fireFeatureId, newFireFeature);
             return newFireFeature;
         }
 
-        if (dto is not BondV2FireFeature fireFeature)
+        if (device is not BondV2FireFeature fireFeature)
             throw new Exception(("There is already a different device with ID " + fireFeatureId));
         
         return fireFeature;
@@ -386,14 +386,14 @@ public class BondV2ApiService
     
     public BondV2FireplaceWithTimer GetFireplaceWithTimer(string fireplaceWithTimerId)
     {
-        if (!_devices.TryGetValue(fireplaceWithTimerId, out var dto))
+        if (!_devices.TryGetValue(fireplaceWithTimerId, out var device))
         {
             var newFireplaceWithTimer = new BondV2FireplaceWithTimer(_logger, this, fireplaceWithTimerId);
             _devices.TryAdd(fireplaceWithTimerId, newFireplaceWithTimer);
             return newFireplaceWithTimer;
         }
 
-        if (dto is not BondV2FireplaceWithTimer fireplaceWithTimer)
+        if (device is not BondV2FireplaceWithTimer fireplaceWithTimer)
             throw new Exception(("There is already a different device with ID " + fireplaceWithTimerId));
         
         return fireplaceWithTimer;
@@ -401,14 +401,14 @@ public class BondV2ApiService
 
     public BondV2FireplaceWithFan GetFireplaceWithFan(string fireplaceWithFanId)
     {
-        if (!_devices.TryGetValue(fireplaceWithFanId, out var dto))
+        if (!_devices.TryGetValue(fireplaceWithFanId, out var device))
         {
             var newFireplaceWithFan = new BondV2FireplaceWithFan(_logger, this, fireplaceWithFanId);
             _devices.TryAdd(fireplaceWithFanId, newFireplaceWithFan);
             return newFireplaceWithFan;
         }
 
-        if (dto is not BondV2FireplaceWithFan fireplaceWithFan)
+        if (device is not BondV2FireplaceWithFan fireplaceWithFan)
             throw new Exception(("There is already a different device with ID " + fireplaceWithFanId));
         
         return fireplaceWithFan;
@@ -416,14 +416,14 @@ public class BondV2ApiService
     
     public BondV2AirFlowSystem GetAirFlowSystem(string airFlowSystemId)
     {
-        if (!_devices.TryGetValue(airFlowSystemId, out var dto))
+        if (!_devices.TryGetValue(airFlowSystemId, out var device))
         {
             var newAirFlowSystem = new BondV2AirFlowSystem(_logger, this, airFlowSystemId);
             _devices.TryAdd(airFlowSystemId, newAirFlowSystem);
             return newAirFlowSystem;
         }
 
-        if (dto is not BondV2AirFlowSystem airFlowSystem)
+        if (device is not BondV2AirFlowSystem airFlowSystem)
             throw new Exception(("There is already a different device with ID " + airFlowSystemId));
         
         return airFlowSystem;
@@ -431,14 +431,14 @@ public class BondV2ApiService
     
     public BondV2Relay GetRelay(string relayId)
     {
-        if (!_devices.TryGetValue(relayId, out var dto))
+        if (!_devices.TryGetValue(relayId, out var device))
         {
             var newRelay = new BondV2Relay(_logger, this, relayId);
             _devices.TryAdd(relayId, newRelay);
             return newRelay;
         }
 
-        if (dto is not BondV2Relay relay)
+        if (device is not BondV2Relay relay)
             throw new Exception(("There is already a different device with ID " + relayId));
         
         return relay;
@@ -456,9 +456,9 @@ public class BondV2ApiService
         // several services.
         if (!_groups.TryGetValue(groupId, out var group))
         {
-            var g = new BondV2Group(_logger, new[] { this }, groupId);
-            _groups.Add(groupId, g);
-            return g;
+            var newGroup = new BondV2Group(_logger, new[] { this }, groupId);
+            _groups.Add(groupId, newGroup);
+            return newGroup;
         }
 
         return group;
@@ -528,9 +528,9 @@ public class BondV2ApiService
             return;
 
         // find the device if its on this shard
-        if (!_devices.TryGetValue(match.Groups[1].Value, out var shadeDevice))
+        if (!_devices.TryGetValue(match.Groups[1].Value, out var device))
         {
-            _logger.LogDebug("No device found for id={foo}", match.Groups[1].Value);
+            _logger.LogDebug("No device found for id={id}", match.Groups[1].Value);
             return;
         }
 
@@ -540,7 +540,7 @@ public class BondV2ApiService
             // Only state updates that carry a body are forwarded. "actions" and any other subtopic
             // are ignored.
             case "state" when dto.Body.HasValue:
-                shadeDevice.ProcessBpupStatusUpdate(dto.Body.Value);
+                device.ProcessBpupStatusUpdate(dto.Body.Value);
                 break;
             case "actions":
                 break;

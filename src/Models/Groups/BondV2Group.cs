@@ -27,16 +27,16 @@ public class BondV2Group
     public async Task<BondV2ActionResult> PerformGroupActionAsync(BondV2ActionBase action)
     {
         bool hasError = false;
-        foreach (var x in _shards)
+        foreach (var shard in _shards)
         {
             try
             {
-                var result = await x.PerformGroupActionAsync(Id, action);
+                var result = await shard.PerformGroupActionAsync(Id, action);
                 hasError = hasError || !result.Success;
             }
             catch (Exception e)
             {
-                _logger.LogError(e, "Failed to perform group action {Action} on shard {Shard}", action.Action, x.IpAddress);
+                _logger.LogError(e, "Failed to perform group action {Action} on shard {Shard}", action.Action, shard.IpAddress);
                 hasError = true;
             }
         }
