@@ -331,7 +331,7 @@ public class BondV2ApiService
         // Ids are shared across all device kinds, so asking for an id already registered as
         // another type throws.
         if (device is not BondV2Light light)
-            throw new Exception(("There is already a different device with ID " + lightFixtureId));
+            throw new Exception("There is already a different device with ID " + lightFixtureId);
 
         return light;
     }
@@ -349,7 +349,7 @@ public class BondV2ApiService
         }
 
         if (device is not BondV2CeilingFan ceilingFan)
-            throw new Exception(("There is already a different device with ID " + ceilingFanId));
+            throw new Exception("There is already a different device with ID " + ceilingFanId);
         
         return ceilingFan;
     }
@@ -364,7 +364,7 @@ public class BondV2ApiService
         }
 
         if (device is not BondV2MotorizedShade motorizedShade)
-            throw new Exception(("There is already a different device with ID " + motorizedShadeId));
+            throw new Exception("There is already a different device with ID " + motorizedShadeId);
 
         return motorizedShade;
     }
@@ -379,7 +379,7 @@ public class BondV2ApiService
         }
 
         if (device is not BondV2FireFeature fireFeature)
-            throw new Exception(("There is already a different device with ID " + fireFeatureId));
+            throw new Exception("There is already a different device with ID " + fireFeatureId);
         
         return fireFeature;
     }
@@ -394,7 +394,7 @@ public class BondV2ApiService
         }
 
         if (device is not BondV2FireplaceWithTimer fireplaceWithTimer)
-            throw new Exception(("There is already a different device with ID " + fireplaceWithTimerId));
+            throw new Exception("There is already a different device with ID " + fireplaceWithTimerId);
         
         return fireplaceWithTimer;
     }
@@ -409,7 +409,7 @@ public class BondV2ApiService
         }
 
         if (device is not BondV2FireplaceWithFan fireplaceWithFan)
-            throw new Exception(("There is already a different device with ID " + fireplaceWithFanId));
+            throw new Exception("There is already a different device with ID " + fireplaceWithFanId);
         
         return fireplaceWithFan;
     }
@@ -424,7 +424,7 @@ public class BondV2ApiService
         }
 
         if (device is not BondV2AirFlowSystem airFlowSystem)
-            throw new Exception(("There is already a different device with ID " + airFlowSystemId));
+            throw new Exception("There is already a different device with ID " + airFlowSystemId);
         
         return airFlowSystem;
     }
@@ -439,7 +439,7 @@ public class BondV2ApiService
         }
 
         if (device is not BondV2Relay relay)
-            throw new Exception(("There is already a different device with ID " + relayId));
+            throw new Exception("There is already a different device with ID " + relayId);
         
         return relay;
     }

@@ -12,7 +12,7 @@ public record BondV2DecreaseHeatAction : BondV2ActionBase
     /// </summary>
     /// <param name="amount">The amount.</param>
     public BondV2DecreaseHeatAction(int amount) : 
-        base("DecreaseHeat", (string)new BondV2IntFieldValueDto(amount))
+        base("DecreaseHeat", new BondV2IntFieldValueDto(amount))
     {
 
     }

@@ -12,7 +12,7 @@ public record BondV2IncreasePositionAction : BondV2ActionBase
     /// </summary>
     /// <param name="amount">The amount.</param>
     public BondV2IncreasePositionAction(int amount) : 
-        base("IncreasePosition", (string)new BondV2IntFieldValueDto(amount))
+        base("IncreasePosition", new BondV2IntFieldValueDto(amount))
     {
 
     }
@@ -29,7 +29,7 @@ public record BondV2SetPositionAction : BondV2ActionBase
     /// </summary>
     /// <param name="position">The position.</param>
     public BondV2SetPositionAction(int position) : 
-        base("SetPosition", (string)new BondV2IntFieldValueDto(position))
+        base("SetPosition", new BondV2IntFieldValueDto(position))
     {
 
     }

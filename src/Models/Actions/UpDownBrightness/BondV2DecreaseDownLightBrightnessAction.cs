@@ -10,7 +10,7 @@ public record BondV2DecreaseDownLightBrightnessAction : BondV2ActionBase
     /// <summary>
     /// The amount is serialized unclamped; any 0 to 100 limit is applied by the device.
     /// </summary>
-    public BondV2DecreaseDownLightBrightnessAction(int amount) : base(Action: "DecreaseDownLightBrightness", (string)new BondV2IntFieldValueDto(amount))
+    public BondV2DecreaseDownLightBrightnessAction(int amount) : base(Action: "DecreaseDownLightBrightness", new BondV2IntFieldValueDto(amount))
     {
     }
 }

@@ -10,7 +10,7 @@ public record BondV2DecreaseUpLightBrightnessAction : BondV2ActionBase
     /// <summary>
     /// The amount is serialized unclamped; any 0 to 100 limit is applied by the device.
     /// </summary>
-    public BondV2DecreaseUpLightBrightnessAction(int amount) : base(Action: "DecreaseUpLightBrightness", (string)new BondV2IntFieldValueDto(amount))
+    public BondV2DecreaseUpLightBrightnessAction(int amount) : base(Action: "DecreaseUpLightBrightness", new BondV2IntFieldValueDto(amount))
     {
     }
 }
