@@ -149,9 +149,7 @@ public class BondV2ApiService
             var json = await response.Content.ReadAsStringAsync();
             // A deserialization error is logged and gives null, the same as a transport failure,
             // so callers cannot tell the two apart.
-            var dto = _jsonService.Deserialize<T>(json);
-
-            return dto;
+            return _jsonService.Deserialize<T>(json);
         }
         catch (Exception e)
         {
@@ -166,8 +164,7 @@ public class BondV2ApiService
     /// <returns></returns>
     public async Task<BondV2VersionDto?> GetVersionAsync()
     {
-        var response = await SendRequestAsync<BondV2VersionDto>(HttpMethod.Get, "/sys/version");
-        return response;
+        return await SendRequestAsync<BondV2VersionDto>(HttpMethod.Get, "/sys/version");
     }
 
     /// <summary>
@@ -197,8 +194,7 @@ public class BondV2ApiService
     /// <returns></returns>
     public async Task<BondV2ObjectListDto?> GetDevicesAsync()
     {
-        var response = await SendRequestAsync<BondV2ObjectListDto>(HttpMethod.Get, "/devices", _token);
-        return response;
+        return await SendRequestAsync<BondV2ObjectListDto>(HttpMethod.Get, "/devices", _token);
     }
 
     /// <summary>
@@ -208,8 +204,7 @@ public class BondV2ApiService
     /// <returns></returns>
     public async Task<BondV2DeviceDto?> GetDeviceDetailsAsync(string id)
     {
-        var response = await SendRequestAsync<BondV2DeviceDto>(HttpMethod.Get, "/devices/" + id, _token);
-        return response;
+        return await SendRequestAsync<BondV2DeviceDto>(HttpMethod.Get, "/devices/" + id, _token);
     }
 
     /// <summary>
@@ -228,8 +223,7 @@ public class BondV2ApiService
         {
             var body = await response.Content.ReadAsStringAsync();
             // A parse failure, such as an empty body, is logged and gives null.
-            var node = System.Text.Json.Nodes.JsonNode.Parse(body);
-            return node;
+            return JsonNode.Parse(body);
         }
         catch (Exception e)
         {
@@ -253,8 +247,7 @@ public class BondV2ApiService
 
         try
         {
-            var obj = JsonSerializer.Deserialize<T>(node);
-            return obj;
+            return JsonSerializer.Deserialize<T>(node);
         }
         catch (Exception e)
         {
@@ -278,8 +271,7 @@ public class BondV2ApiService
 
         try
         {
-            var content = await response.Content.ReadAsStringAsync();
-            return content;
+            return await response.Content.ReadAsStringAsync();
         }
         catch (Exception e)
         {

@@ -58,16 +58,13 @@ public class BondV2FireplaceWithTimer : BondV2FireFeature,
                     switch (kvp.Key)
                     {
                         case "power":
-                            var power = kvp.Value.GetInt32();
-                            PowerIsOn = power == 1;
+                            PowerIsOn = kvp.Value.GetInt32() == 1;
                             break;
                         case "flame":
-                            var flame = kvp.Value.GetInt32();
-                            Flame = flame;
+                            Flame = kvp.Value.GetInt32();
                             break;
                         case "timer":
-                            var timer = kvp.Value.GetInt32();
-                            Seconds = timer;
+                            Seconds = kvp.Value.GetInt32();
                             break;
                         // Fan keys are recognised but ignored because this class has no fan state.
                         case "fpfan_power":

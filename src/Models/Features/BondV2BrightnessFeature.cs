@@ -66,8 +66,7 @@ public class BondV2BrightnessFeature : BondV2FeatureBase, IBondV2BrightnessFeatu
         try
         {
             if (!json.HasValue) return false;
-            var brightness = json.Value.GetInt32();
-            Brightness = brightness;
+            Brightness = json.Value.GetInt32();
             return true;
         }
         catch (Exception e)

@@ -71,8 +71,7 @@ public class BondV2ColorTempFeature : BondV2FeatureBase, IBondV2ColorTempFeature
         try
         {
             if (!json.HasValue) return false;
-            var colorTemp = json.Value.GetInt32();
-            ColorTemperature = colorTemp;
+            ColorTemperature = json.Value.GetInt32();
             return true;
         }
         catch (Exception e)

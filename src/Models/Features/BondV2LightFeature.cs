@@ -55,8 +55,7 @@ public class BondV2LightFeature : BondV2FeatureBase, IBondV2LightFeature
         try
         {
             if (!json.HasValue) return false;
-            var lightIsOn = json.Value.GetInt32();
-            LightIsOn = lightIsOn == 1;
+            LightIsOn = json.Value.GetInt32() == 1;
             return true;
         }
         catch (Exception e)
